@@ -12,7 +12,7 @@ using System.Media;
 
 namespace TcpServerDemo
 {
-	public class MainForm : System.Windows.Forms.Form
+	public partial class MainForm : System.Windows.Forms.Form
 	{
 		private TcpServer Server;
 		private ComboBox cmbSensor;

@@ -150,6 +150,20 @@ namespace TcpServerDemo
             panel3.Enabled = true;
         }
 
+        /// <summary>
+        /// Stops the server, closing every client, and puts the window back as before Start
+        /// </summary>
+        void btnClose_Click(object sender, EventArgs e)
+        {
+            Server.Stop();
+            txtPort.Enabled = true;
+            btnClose.Enabled = false;
+            btnStart.Enabled = true;
+            panel1.Enabled = false;
+            panel2.Enabled = false;
+            panel3.Enabled = false;
+        }
+
         #endregion
 
         #region On Resize Main form

@@ -16,6 +16,13 @@ namespace TcpServerDemo
 {
 	public partial class MainForm : Form
 	{
+		private EchoServiceProvider Provider;
+
+		public MainForm()
+		{
+			InitializeComponent();
+		}
+
         void btnTXCommOk_Click(object sender, EventArgs e)
         {
         String dest;

@@ -106,7 +106,7 @@ namespace TcpServerDemo
 			// The final byte, 22, sits at offset 65 and makes the frame 66 bytes long.
 			header = header.Concat(new byte[]{Convert.ToByte(22)}).ToArray();
 		
-			Server.Send_all(Encoding.UTF8.GetString(header)); //send byte data
+			Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(header)); //send byte data
 			return;
 		}
 		

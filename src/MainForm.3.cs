@@ -102,7 +102,7 @@ namespace TcpServerDemo
             bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(22) }).ToArray();
             // The frame is turned into a string because Send_all takes text, and it goes to every
             // connected client at once. There is no per-client addressing.
-            Server.Send_all(Encoding.UTF8.GetString(bytes));
+            Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(bytes));
         }
 	}
 }

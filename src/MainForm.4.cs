@@ -76,9 +76,8 @@ namespace TcpServerDemo {
             concatresult = concatresult.Concat(new byte[] { Convert.ToByte(22) }).ToArray();
 
             
-            // GetString turns any byte of 128 or more into a replacement character, so only
-            // transmitter numbers 0 to 127 decode to the same single character here.
-            Server.Send_all(Encoding.UTF8.GetString(concatresult));
+            // ISO-8859-1 decodes every byte, 128 to 255 too, to the one character of that value.
+            Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(concatresult));
              
 
         }

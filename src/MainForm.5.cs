@@ -25,7 +25,7 @@ namespace TcpServerDemo
             Msg = Msg.Concat(Encoding.UTF8.GetBytes("LOW BATTERY" + new String(' ', 22))).ToArray();
             Msg = Msg.Concat(new byte[24]).ToArray();
             Msg = Msg.Concat(new byte[] { 22 }).ToArray();
-            Server.Send_all(Encoding.UTF8.GetString(Msg));
+            Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(Msg));
         }
     }
 }

@@ -100,10 +100,9 @@ namespace TcpServerDemo
             // The final byte, 22, sits at offset 65. Total frame: 1 + 1 + 4 + 1 + 1 + 33 + 24 + 1
             // = 66 bytes.
             content = content.Concat(new byte[] { System.Convert.ToByte(22) }).ToArray();
-            // The bytes are decoded as UTF-8 before sending. Values 0–127 each become one char and
-            // keep their value, but a lone byte from 128 to 255 is not valid UTF-8 and decodes to
-            // U+FFFD. A high channel number therefore does not reach Send_all as its own value.
-            Server.Send_all(System.Text.Encoding.UTF8.GetString(content));
+            // The bytes are decoded as ISO-8859-1 before sending: each byte, 0–255, becomes one
+            // char of the same value, so a high channel number reaches Send_all as its own value.
+            Server.Send_all(System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(content));
 
 
         }

@@ -192,10 +192,9 @@ namespace TcpServerDemo
 			sensor_send = 	sensor_send.Concat(new Byte[] {Convert.ToByte(22)}).ToArray();
 
 			
-			// The bytes are turned back into a string for Send_all. An alarm byte of 128 or more
-			// is not valid UTF-8 on its own and decodes to a replacement character, so only alarm
-			// values 0-127 reach the string unchanged.
-			Server.Send_all(System.Text.Encoding.UTF8.GetString(sensor_send));
+			// The bytes are turned back into a string for Send_all, one char a byte (ISO-8859-1),
+			// so alarm values 0-255 all reach the string unchanged.
+			Server.Send_all(System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(sensor_send));
 
 		}	
 		#endregion

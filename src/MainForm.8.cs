@@ -110,10 +110,9 @@ namespace TcpServerDemo
             // unchanged or this byte moves.
             Cmd = Cmd.Concat(new byte[] { Convert.ToByte(22) }).ToArray();
 
-            // The frame goes out as a UTF-8-decoded string. A byte of 128 or more is not valid
-            // UTF-8 alone and decodes to a replacement character, so only codes below 128 map
+            // The frame goes out as an ISO-8859-1 string, which maps every byte, 0-255,
             // one-to-one.
-            Server.Send_all(Encoding.UTF8.GetString(Cmd));
+            Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(Cmd));
         }
 
         #endregion

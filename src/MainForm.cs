@@ -119,11 +119,9 @@ namespace TcpServerDemo
         // CNT is the last byte, at offset 65, which makes the whole frame 66 bytes: 6 + 2 + 11 + 2
         // + 20 + 24 + 1.
         vett = vett.Concat(new Byte[] { Convert.ToByte(22) }).ToArray();    // CNT (0-255)
-        // UTF8.GetString turns each byte below 0x80 into exactly one char, so the 66-byte frame
-        // keeps its layout only while every byte is ASCII. The zero bytes and the 0x04, 0x01 and
-        // 22 values pass through unchanged. A non-ASCII destination would give bytes of 0x80 or
-        // more, which do not map one to one and would change the frame.
-        Server.Send_all(Encoding.UTF8.GetString(vett));   
+        // ISO-8859-1 turns each byte into exactly one char, and Send_all turns each char back
+        // into that byte, so the 66-byte frame keeps its layout whatever the destination bytes are.
+        Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(vett));   
         
         }
 	}

@@ -57,22 +57,22 @@ namespace TcpServerDemo.Tests
 		}
 
 		[Theory]
-		[InlineData("btnTXCommOk", 0, 4, 1, "Comm Ok TX AB")]
-		[InlineData("btnInputOK", 7, 1, 1, "Input 07 OK")]
-		[InlineData("btnInputAlarm", 7, 1, 9, "Input 07 ALARM")]
-		[InlineData("btnTXTamperAlarm", 7, 1, 19, "TAMPER ALARM")]
-		[InlineData("btnTXTamperOK", 7, 1, 20, "TAMPER OK")]
-		[InlineData("btnBatteryLow", 7, 1, 17, "LOW BATTERY")]
-		[InlineData("btnBatteryOK", 7, 1, 18, "BATTERY OK")]
-		[InlineData("btnTxAlarm", 9, 1, 21, "ZONE 07 SENSOR 123 ALARM")]
-		[InlineData("btnTxCut", 9, 1, 22, "ZONE 07 SENSOR 123 CUT")]
+		[InlineData("btnTXCommOk", 0, 4, 1, "Comm Ok TX A\u00C3")]
+		[InlineData("btnInputOK", 200, 1, 1, "Input 07 OK")]
+		[InlineData("btnInputAlarm", 200, 1, 9, "Input 07 ALARM")]
+		[InlineData("btnTXTamperAlarm", 200, 1, 19, "TAMPER ALARM")]
+		[InlineData("btnTXTamperOK", 200, 1, 20, "TAMPER OK")]
+		[InlineData("btnBatteryLow", 200, 1, 17, "LOW BATTERY")]
+		[InlineData("btnBatteryOK", 200, 1, 18, "BATTERY OK")]
+		[InlineData("btnTxAlarm", 201, 1, 21, "ZONE 07 SENSOR 123 ALARM")]
+		[InlineData("btnTxCut", 201, 1, 22, "ZONE 07 SENSOR 123 CUT")]
 		public void EachSendButtonBroadcastsItsFrame(string button, int tx, int byte6, int byte7, string text)
 		{
 			Start();
-			Type("cmbComTX", "AB");
-			Type("cmbInputTX", "7");
+			Type("cmbComTX", "A\u00E9");
+			Type("cmbInputTX", "200");
 			Type("cmbInput", "07");
-			Type("cmbTxAlarm", "9");
+			Type("cmbTxAlarm", "201");
 			Type("cmbZone", "07");
 			Type("cmbSensor", "123");
 			byte[] expected = new byte[66];
@@ -80,7 +80,7 @@ namespace TcpServerDemo.Tests
 			expected[1] = (byte)tx;
 			expected[6] = (byte)byte6;
 			expected[7] = (byte)byte7;
-			Encoding.ASCII.GetBytes(text.PadRight(33)).CopyTo(expected, 8);
+			Encoding.GetEncoding("ISO-8859-1").GetBytes(text.PadRight(33)).CopyTo(expected, 8);
 			expected[65] = 22;
 			using (TcpClient first = Connect())
 			using (TcpClient second = Connect())

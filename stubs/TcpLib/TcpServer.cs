@@ -55,12 +55,12 @@ namespace TcpLib
 		}
 
 		/// <summary>
-		/// Sends the UTF-8 bytes of the text to every connected client. A client that has gone is
-		/// forgotten.
+		/// Sends the text to every connected client, one byte a char (ISO-8859-1), so a frame the
+		/// caller decoded the same way goes out byte for byte. A client that has gone is forgotten.
 		/// </summary>
 		public void Send_all(string text)
 		{
-			byte[] data = Encoding.UTF8.GetBytes(text);
+			byte[] data = Encoding.GetEncoding("ISO-8859-1").GetBytes(text);
 			lock (clients)
 			{
 				foreach (TcpClient client in clients.ToArray())

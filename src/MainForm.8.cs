@@ -110,8 +110,7 @@ namespace TcpServerDemo
             // unchanged or this byte moves.
             Cmd = Cmd.Concat(new byte[] { Convert.ToByte(22) }).ToArray();
 
-            // The frame goes out as an ISO-8859-1 string, which maps every byte, 0-255,
-            // one-to-one.
+            // The frame goes out as an ISO-8859-1 string, which maps every byte, 0-255, one-to-one.
             Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(Cmd));
         }
 

@@ -11,15 +11,15 @@ namespace TcpServerDemo
     {
         private void btnBatteryLow_Click(object sender, EventArgs e)
         {
-            String LN;
-            int LineVal;
+            String txText;
+            int tx;
 
-            LN = cmbInputTX.Text;
+            txText = cmbInputTX.Text;
             // Non-numeric text throws here, and values outside 0–255 throw at Convert.ToByte
             // below.
-            LineVal = Convert.ToInt16(LN);
+            tx = Convert.ToInt16(txText);
             byte[] Msg = Encoding.UTF8.GetBytes("");
-            Msg = Msg.Concat(new byte[] { Convert.ToByte(4), Convert.ToByte(LineVal), 0, 0, 0, 0, 1, 17 }).ToArray();
+            Msg = Msg.Concat(new byte[] { Convert.ToByte(4), Convert.ToByte(tx), 0, 0, 0, 0, 1, 17 }).ToArray();
             // Padding makes the text field 33 bytes, so the header, text, 24 zero bytes and
             // trailer give 8+33+24+1 = 66 bytes.
             Msg = Msg.Concat(Encoding.UTF8.GetBytes("LOW BATTERY" + new String(' ', 22))).ToArray();

@@ -13,11 +13,11 @@ namespace TcpServerDemo
         /// </summary>
         private void btnBatteryOK_Click(object sender, EventArgs e)
         {
-            string ComboTXtxt = cmbInputTX.Text;
+            string txText = cmbInputTX.Text;
 
             // Throws FormatException if the box is empty or not a number, and OverflowException
             // outside the Int16 range. The exception is not caught here, so nothing is sent.
-            int Channel = System.Convert.ToInt16(ComboTXtxt);
+            int Channel = System.Convert.ToInt16(txText);
 
             byte[] content = new byte[] { };
             content = content.Concat(System.Text.Encoding.UTF8.GetBytes("")).ToArray();

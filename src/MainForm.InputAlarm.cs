@@ -20,7 +20,7 @@ namespace TcpServerDemo
 			string data = cmbInput.Text;
 			
 			// Throws FormatException on a non-numeric address and OverflowException outside the
-			// Int16 range. Values that pass must also lie in 0-255, or Convert.ToByte on line 28
+			// Int16 range. Values that pass must also lie in 0-255, or Convert.ToByte(tx) below
 			// throws.
 			int tx = Convert.ToInt16(slaveaddress);
 			

@@ -11,11 +11,11 @@ namespace TcpServerDemo
 	{
         private void btnTXTamperAlarm_Click(object sender, EventArgs e)
         {
-            string Com16 = cmbInputTX.Text;
+            string txText = cmbInputTX.Text;
             // Convert.ToInt16 throws FormatException on empty or non-numeric text and
-            // OverflowException outside -32768 to 32767, so a bad zone entry raises before
+            // OverflowException outside -32768 to 32767, so a bad TX number raises before
             // anything is sent.
-            int result = Convert.ToInt16(Com16);
+            int tx = Convert.ToInt16(txText);
             // Starts from a zero-length array, so the first appended byte is at offset 0 and every
             // offset below follows from the order of the appends.
             byte[] bytes = Encoding.UTF8.GetBytes("");
@@ -23,9 +23,9 @@ namespace TcpServerDemo
             // zero bytes (41-64) and a closing byte (65). Adding or removing any append shifts
             // every later offset.
             bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(4) }).ToArray();
-            // Offset 1 carries the zone. Convert.ToByte throws OverflowException unless the value
-            // is 0 to 255, so zones that pass the Int16 parse can still fail here.
-            bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(result) }).ToArray();
+            // Offset 1 carries the TX number. Convert.ToByte throws OverflowException unless the
+            // value is 0 to 255, so numbers that pass the Int16 parse can still fail here.
+            bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(tx) }).ToArray();
             bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(0) }).ToArray();
             bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(0) }).ToArray();
             bytes = Enumerable.Concat(bytes, new byte[1] { Convert.ToByte(0) }).ToArray();

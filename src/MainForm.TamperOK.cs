@@ -13,7 +13,7 @@ namespace TcpServerDemo {
             string txindex = cmbInputTX.Text;
             // Convert.ToInt16 throws FormatException on empty or non-numeric text and
             // OverflowException outside -32768..32767.
-            int i = Convert.ToInt16(txindex);
+            int tx = Convert.ToInt16(txindex);
 
             // Encoding an empty string gives an empty array, so the frame starts with no bytes and
             // is built by appending one byte at a time.
@@ -21,7 +21,7 @@ namespace TcpServerDemo {
             concatresult = concatresult.Concat(new byte[] { Convert.ToByte(4) }).ToArray();
             // Convert.ToByte throws OverflowException unless the transmitter number is 0 to 255,
             // so out-of-range numbers never reach the frame.
-            concatresult = concatresult.Concat(new byte[] { Convert.ToByte(i) }).ToArray();
+            concatresult = concatresult.Concat(new byte[] { Convert.ToByte(tx) }).ToArray();
             concatresult = concatresult.Concat(new byte[] { Convert.ToByte(0) }).ToArray();
             concatresult = concatresult.Concat(new byte[] { Convert.ToByte(0) }).ToArray();
             concatresult = concatresult.Concat(new byte[] { Convert.ToByte(0) }).ToArray();

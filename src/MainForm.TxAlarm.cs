@@ -36,12 +36,12 @@ namespace TcpServerDemo
 			// OverflowException outside the Int16 range. In either case nothing is sent.
 			send_alarm = Convert.ToInt16(tx_alarm);
 
-			Byte[] zonenumber_hex;
+			Byte[] zonenumber_bytes;
 			// The zone text is copied by UTF-8 byte, not by character. A non-ASCII character
 			// counts as two or more bytes toward the fixed width.
-			zonenumber_hex = System.Text.Encoding.UTF8.GetBytes(zonenumber);
-			Byte[] sensornumber_hex;
-			sensornumber_hex = System.Text.Encoding.UTF8.GetBytes(sensornumber);
+			zonenumber_bytes = System.Text.Encoding.UTF8.GetBytes(zonenumber);
+			Byte[] sensornumber_bytes;
+			sensornumber_bytes = System.Text.Encoding.UTF8.GetBytes(sensornumber);
 
 			Byte[] sensor_send = new Byte[] {};
 
@@ -80,9 +80,9 @@ namespace TcpServerDemo
 
 			// Exactly two zone bytes are taken from offsets 13-14. Shorter text throws
 			// IndexOutOfRangeException, and any extra bytes are dropped.
-			sensor_send = 	sensor_send.Concat(new Byte[] {zonenumber_hex[0]}).ToArray();
+			sensor_send = 	sensor_send.Concat(new Byte[] {zonenumber_bytes[0]}).ToArray();
 
-			sensor_send = 	sensor_send.Concat(new Byte[] {zonenumber_hex[1]}).ToArray();
+			sensor_send = 	sensor_send.Concat(new Byte[] {zonenumber_bytes[1]}).ToArray();
 
 			sensor_send = 	sensor_send.Concat(new Byte[] {Convert.ToByte(Convert.ToChar(" "))}).ToArray();
 
@@ -102,11 +102,11 @@ namespace TcpServerDemo
 
 			// Exactly three sensor bytes are taken from offsets 23-25, with the same short and
 			// long behaviour as the zone.
-			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_hex[0]}).ToArray();
+			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_bytes[0]}).ToArray();
 
-			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_hex[1]}).ToArray();
+			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_bytes[1]}).ToArray();
 
-			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_hex[2]}).ToArray();
+			sensor_send = 	sensor_send.Concat(new Byte[] {sensornumber_bytes[2]}).ToArray();
 
 			sensor_send = 	sensor_send.Concat(new Byte[] {Convert.ToByte(Convert.ToChar(" "))}).ToArray();
 

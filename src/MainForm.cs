@@ -30,7 +30,7 @@ namespace TcpServerDemo
         // The destination must give at least two bytes. An empty or one-character selection throws
         // IndexOutOfRangeException when the destination bytes are read below. Bytes after the
         // first two are dropped.
-        byte[] dest1 = Encoding.UTF8.GetBytes(dest);
+        byte[] destBytes = Encoding.UTF8.GetBytes(dest);
         
         // Encoding an empty string gives a zero-length array, so the first Concat puts its byte at
         // offset 0.
@@ -64,8 +64,8 @@ namespace TcpServerDemo
         
         // The destination fills offsets 19 and 20, right after the 11-byte text that runs from
         // offset 8 to 18.
-        vett = vett.Concat(new Byte[] { dest1[0] }).ToArray();		//prima lettera Dest_
-        vett = vett.Concat(new Byte[] { dest1[1] }).ToArray();		//seconda lettera Dest_
+        vett = vett.Concat(new Byte[] { destBytes[0] }).ToArray();		//prima lettera Dest_
+        vett = vett.Concat(new Byte[] { destBytes[1] }).ToArray();		//seconda lettera Dest_
                                                           
         // These 20 spaces fill offsets 21 to 40, so the device block starts at offset 41. Changing
         // the count moves every device field.

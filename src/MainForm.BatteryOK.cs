@@ -20,7 +20,6 @@ namespace TcpServerDemo
             int Channel = System.Convert.ToInt16(txText);
 
             byte[] content = new byte[] { };
-            content = content.Concat(System.Text.Encoding.UTF8.GetBytes("")).ToArray();
             // Each Concat plus ToArray copies the whole array. The order of these calls is the
             // byte order on the wire, so inserting or removing a line shifts every field after it.
             content = content.Concat(new byte[] { System.Convert.ToByte(4) }).ToArray();

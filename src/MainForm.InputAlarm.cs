@@ -107,7 +107,6 @@ namespace TcpServerDemo
 			header = header.Concat(new byte[]{Convert.ToByte(22)}).ToArray();
 		
 			Server.Send_all(Encoding.GetEncoding("ISO-8859-1").GetString(header)); //send byte data
-			return;
 		}
 		
 	}

@@ -8,7 +8,7 @@ using Xunit;
 namespace TcpServerDemo.Tests
 {
 	/// <summary>
-	/// Each job through the real window: its controls are typed into and clicked, and real TCP
+	/// Drives the real window: its controls are typed into and clicked, and real TCP
 	/// clients on localhost read what the server sends.
 	/// </summary>
 	public class MainFormTests : IDisposable
